@@ -4,7 +4,6 @@ using GartarenUiFramework;
 using TMPro;
 
 using UnityEngine.UI;
-using UnityEngine.Purchasing;
 using GoogleMobileAds.Api;
 using SA.GoogleDoc;
 /// <summary>

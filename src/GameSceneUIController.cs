@@ -95,7 +95,7 @@ public class GameSceneUIController : UIController {
 				toggleSFXTickMark.SetActive (PreferenceManager.isSFXEnabled);
 			}
 
-			ShowScreen (gamePaused ? UIState.PauzeScreen : UIState.GameplayScreen);
+			ShowScreen (gamePaused ? UIState.PauseScreen : UIState.GameplayScreen);
 		}
 	}
 
