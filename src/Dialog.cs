@@ -43,6 +43,8 @@ public class Dialog : MonoBehaviour {
 	DialogType dialogType = DialogType.MessageBox;
 	bool showingDialog = false;
 	bool showingLoading = false;
+	// From the start of a slide-out until ForceHideDialog: a further tap or back key is ignored.
+	bool closing = false;
 
 	/// <summary>
 	/// Duration in seconds of every slide tween in this class.
@@ -75,6 +77,8 @@ public class Dialog : MonoBehaviour {
 	}
 
 	void OnButtonYes() {
+		if (closing) return;
+		closing = true;
 		AdsManager.instance.HideNativeAd();
 		SoundManager.instance.PlayOneShot(AudioClips.slide);
 
@@ -89,6 +93,8 @@ public class Dialog : MonoBehaviour {
 	}
 
 	void OnButtonNo() {
+		if (closing) return;
+		closing = true;
 		AdsManager.instance.HideNativeAd();
 		SoundManager.instance.PlayOneShot(AudioClips.slide);
 
@@ -116,6 +122,7 @@ public class Dialog : MonoBehaviour {
 	public void ForceHideDialog() {
 		showingDialog = false;
 		showingLoading = false;
+		closing = false;
 		dialogPanel.SetActive(false);
 		okButton.gameObject.SetActive(false);
 		yesButton.gameObject.SetActive(false);
@@ -126,6 +133,7 @@ public class Dialog : MonoBehaviour {
 	}
 
 	public void HideDialog(bool triggerCallback = false) {
+		closing = true;
 		LeanTween.value(dialogPanel, value => {
 			dialogPanel.GetComponent<RectTransform>().anchoredPosition = value;
 		}, dialogPanel.GetComponent<RectTransform>().anchoredPosition, new Vector2(0f, 2000f), TWEENSPEED).setEase(LeanTweenType.easeInCirc).setOnComplete(() =>
@@ -245,6 +253,8 @@ public class Dialog : MonoBehaviour {
 		// Set after ForceHideDialog, which clears it.
 		showingLoading = true;
 		SoundManager.instance.PlayOneShot(AudioClips.slide);
+		// Stops a slide-out from HideLoading that would still hide this screen when it ends.
+		LeanTween.cancel(loadingScreen);
 
 		if(Localization.CurrentLanguage == LangCode.ar)
 		{

@@ -60,8 +60,8 @@ public class DialogBox : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Back-key close. The slide-out starts and callback(false) runs immediately, without waiting
-	/// for the tween.
+	/// Back-key close, as tapping No: callback(false) runs once the slide-out ends. A pending
+	/// auto-close is cancelled.
 	/// </summary>
 	public static void CloseDialog ()
 	{
@@ -69,8 +69,8 @@ public class DialogBox : MonoBehaviour {
 			Dialog box = mInst.messageBox;
 			if (box != null && box.showingDialogScreen) {
 				Debug.Log ("Closing the dialog from escape");
-				box.HideDialog();
-				if (box.callback != null) box.callback(false);
+				mInst.CancelInvoke();
+				box.noButton.onButtonPress.Invoke();
 			}
 		}
 	}
@@ -80,10 +80,6 @@ public class DialogBox : MonoBehaviour {
 	{
 		// A dialog replaces the loading screen rather than stacking on it.
 		if (showingLoadingScreen) HideLoadingScreen ();
-		if (autoClose) 
-		{
-			mInst.Invoke ("HideDialogIfAutoCloseEnabled", closeDelay);
-		}
 		if (mInst != null) {
 			SoundManager.instance.PlayOneShot(AudioClips.ButtonTap);
 			
@@ -96,6 +92,10 @@ public class DialogBox : MonoBehaviour {
 				box.Show(title, body, ok, showNativeAd, autoClose);
 				if (showNativeAd) {
 					AdsManager.instance.ShowNativeAd();
+				}
+				if (autoClose) 
+				{
+					mInst.Invoke ("HideDialogIfAutoCloseEnabled", closeDelay);
 				}
 			}
 		}
@@ -152,6 +152,7 @@ public class DialogBox : MonoBehaviour {
 			if (showingLoadingScreen) {
 				box.UpdateLoadingScreenText(status);
 			} else {
+				mInst.CancelInvoke();
 				box.ForceHideDialog();
 				if (box != null) box.ShowLoading(status);
 			}

@@ -47,9 +47,23 @@ public class DialogTests {
 		Assert.Equal("Done.", Label("Body").text);
 		Assert.Null(Scene.Find("OK"));
 		Assert.Null(answer);
-		Scene.Wait(0.7f);
+		Scene.Wait(0.2f);
+		DialogBox.CloseDialog();
+		Scene.Wait(0.6f);
 		Assert.True(answer);
 		Assert.False(DialogBox.showingDialog);
+
+		DialogBox.Show("Saved", "Done.", "OK", null, autoClose: true, closeDelay: 1f);
+		DialogBox.ShowLoadingScreen("Joining");
+		Scene.Wait(1.6f);
+		Assert.True(DialogBox.showingLoadingScreen);
+		DialogBox.HideLoadingScreen();
+		DialogBox.Show("Saved", "Done.", "OK", null, autoClose: true, closeDelay: 1f);
+		DialogBox.CloseDialog();
+		Scene.Wait(0.6f);
+		DialogBox.Show("Leave", "Sure?", "Yes", "No", null);
+		Scene.Wait(1f);
+		Assert.True(DialogBox.showingDialog);
 	}
 
 	[Fact]
@@ -57,11 +71,13 @@ public class DialogTests {
 		Scene.Load();
 		var answers = new List<bool>();
 		DialogBox.Show("Leave", "Sure?", "Yes", "No", answers.Add);
-		DialogBox.Show("Other", "Dropped", "OK", yes => answers.Add(yes));
+		DialogBox.Show("Other", "Dropped", "OK", yes => answers.Add(yes), autoClose: true);
 		Scene.Wait(0.6f);
 		Assert.Equal("LEAVE", Label("Title").text);
 		Assert.Null(Scene.Find("OK"));
 		Scene.Tap("Yes");
+		Scene.Wait(0.2f);
+		Scene.Tap("No");
 		Scene.Wait(0.6f);
 		DialogBox.Show("Leave", "Sure?", "Yes", "No", answers.Add);
 		Scene.Wait(0.6f);
@@ -94,7 +110,10 @@ public class DialogTests {
 		Assert.Null(Scene.Find("LoadingScreen"));
 
 		DialogBox.ShowLoadingScreen("Joining");
+		DialogBox.HideLoadingScreen();
+		DialogBox.ShowLoadingScreen("Joining");
 		Scene.Wait(0.6f);
+		Assert.NotNull(Scene.Find("LoadingScreen"));
 		DialogBox.Show("Error", "Table full.", "OK", null);
 		Scene.Wait(0.6f);
 		Assert.False(DialogBox.showingLoadingScreen);

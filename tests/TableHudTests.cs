@@ -52,11 +52,14 @@ public class TableHudTests {
 		DialogBox.HideLoadingScreen();
 
 		bool? answer = null;
-		DialogBox.Show("Alert", "Hello", "OK", yes => answer = yes);
+		DialogBox.Show("Alert", "Hello", "OK", yes => { answer = yes; DialogBox.Show("Next", "Hello", "OK", null); });
 		Scene.Wait(0.6f);
 		Scene.Back();
+		Scene.Wait(0.6f);
 		Assert.False(answer);
+		Assert.Equal("NEXT", Text("Title"));
 		Assert.Null(Scene.Find("PauseScreen"));
+		Scene.Back();
 		Scene.Wait(0.6f);
 
 		Scene.Back();

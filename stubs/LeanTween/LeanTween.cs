@@ -64,6 +64,13 @@ public class LeanTween : MonoBehaviour {
 		return Add(gameObject, r => callOnUpdate(from + (to - from) * r), time);
 	}
 
+	/// <summary>
+	/// Drops the object's tweens where they stand, without their complete callbacks.
+	/// </summary>
+	public static void cancel(GameObject gameObject) {
+		if (runner) runner.tweens.RemoveAll(t => t.target == gameObject);
+	}
+
 	static LTDescr Add(GameObject target, Action<float> update, float time) {
 		if (!runner) runner = new GameObject("~LeanTween").AddComponent<LeanTween>();
 		var tween = new LTDescr { target = target, update = update, time = time };
