@@ -104,7 +104,7 @@ public class GameSceneUIController : UIController {
 	/// 500 to 1500 shows rising values truncated to int.
 	/// </summary>
 	void OnPlayerCoinsUpdated(int prevBalance, int curBalance) {
-		LeanTween.value(base.gameObject, val => {
+		LeanTween.value(gameObject, val => {
 			gamePlayScreenCoinsLabel.text = ((int)val).ToString();
 		}, prevBalance, curBalance, 1f).setEase(LeanTweenType.easeOutCubic).setDelay(0.1f).setLoopType(LeanTweenType.once);
 	}
