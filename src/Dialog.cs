@@ -355,10 +355,9 @@ public class Dialog : MonoBehaviour {
 	/// </summary>
 	private Sprite GetSpriteFromTexture(Texture2D texture) {
 		if (texture != null) {
-			Sprite sprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f), 100);
-			return sprite;
+			return Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f), 100);
 		}
-		Debug.Log ("GetSpriteFromTexture Textrue is null");
+		Debug.Log ("GetSpriteFromTexture Texture is null");
 		return null;
 	}
 
