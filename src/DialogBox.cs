@@ -106,8 +106,7 @@ public class DialogBox : MonoBehaviour {
 	void HideDialogIfAutoCloseEnabled ()
 	{
 		if (mInst != null) {
-			Dialog box = mInst.messageBox;
-			box.HideDialog(true);
+			mInst.messageBox.HideDialog(true);
 		}
 	}
 
