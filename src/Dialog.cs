@@ -49,7 +49,7 @@ public class Dialog : MonoBehaviour {
 	/// <summary>
 	/// Duration in seconds of every slide tween in this class.
 	/// </summary>
-	private const float TWEENSPEED = 0.5f;
+	private const float TWEENDURATION = 0.5f;
 	public float dialogAnimationDuration = 1f;
 
 	public bool showingDialogScreen {
@@ -86,7 +86,7 @@ public class Dialog : MonoBehaviour {
 		// completes, so the callback runs with the panel off screen.
 		LeanTween.value(dialogPanel, value => {
 			dialogPanel.GetComponent<RectTransform>().anchoredPosition = value;
-		}, dialogPanel.GetComponent<RectTransform>().anchoredPosition, new Vector2(0f, 2000f), TWEENSPEED).setEase(LeanTweenType.easeInCirc).setOnComplete(() =>
+		}, dialogPanel.GetComponent<RectTransform>().anchoredPosition, new Vector2(0f, 2000f), TWEENDURATION).setEase(LeanTweenType.easeInCirc).setOnComplete(() =>
 		{
 			ButtonCallback(true);
 		});
@@ -100,7 +100,7 @@ public class Dialog : MonoBehaviour {
 
 		LeanTween.value(dialogPanel, value => {
 			dialogPanel.GetComponent<RectTransform>().anchoredPosition = value;
-		}, dialogPanel.GetComponent<RectTransform>().anchoredPosition, new Vector2(0f, 2000f), TWEENSPEED).setEase(LeanTweenType.easeInCirc).setOnComplete(() =>
+		}, dialogPanel.GetComponent<RectTransform>().anchoredPosition, new Vector2(0f, 2000f), TWEENDURATION).setEase(LeanTweenType.easeInCirc).setOnComplete(() =>
 		{
 			ButtonCallback(false);
 		});
@@ -136,7 +136,7 @@ public class Dialog : MonoBehaviour {
 		closing = true;
 		LeanTween.value(dialogPanel, value => {
 			dialogPanel.GetComponent<RectTransform>().anchoredPosition = value;
-		}, dialogPanel.GetComponent<RectTransform>().anchoredPosition, new Vector2(0f, 2000f), TWEENSPEED).setEase(LeanTweenType.easeInCirc).setOnComplete(() =>
+		}, dialogPanel.GetComponent<RectTransform>().anchoredPosition, new Vector2(0f, 2000f), TWEENDURATION).setEase(LeanTweenType.easeInCirc).setOnComplete(() =>
 		{
 			ForceHideDialog();
 			if(triggerCallback){
@@ -194,7 +194,7 @@ public class Dialog : MonoBehaviour {
 		// ForceHideDialog left it inactive.
 		LeanTween.value(dialogPanel, value=>{
 			dialogPanel.GetComponent<RectTransform>().anchoredPosition = value;
-		},new Vector2(0f,-2000f),Vector2.zero , TWEENSPEED).setEase (LeanTweenType.easeOutCirc).setOnStart(()=>
+		},new Vector2(0f,-2000f),Vector2.zero , TWEENDURATION).setEase (LeanTweenType.easeOutCirc).setOnStart(()=>
 		{
 			dialogPanel.SetActive(true);
 		});
@@ -241,7 +241,7 @@ public class Dialog : MonoBehaviour {
 
 		LeanTween.value(dialogPanel, value=>{
 			dialogPanel.GetComponent<RectTransform>().anchoredPosition = value;
-		},new Vector2(0f,-2000f),Vector2.zero , TWEENSPEED).setEase (LeanTweenType.easeOutCirc).setOnStart(()=>
+		},new Vector2(0f,-2000f),Vector2.zero , TWEENDURATION).setEase (LeanTweenType.easeOutCirc).setOnStart(()=>
 		{
 			dialogPanel.SetActive(true);
 		});
@@ -273,7 +273,7 @@ public class Dialog : MonoBehaviour {
 
 		LeanTween.value(loadingScreen, value=>{
 			loadingScreen.GetComponent<RectTransform>().anchoredPosition = value;
-		},new Vector2(0f,-2000f),Vector2.zero , TWEENSPEED).setEase (LeanTweenType.easeOutCirc).setOnStart(()=>
+		},new Vector2(0f,-2000f),Vector2.zero , TWEENDURATION).setEase (LeanTweenType.easeOutCirc).setOnStart(()=>
 		{
 			loadingScreen.SetActive(true);
 		});
@@ -286,7 +286,7 @@ public class Dialog : MonoBehaviour {
 		showingDialog = false;
 		LeanTween.value(loadingScreen, value=>{
 			loadingScreen.GetComponent<RectTransform>().anchoredPosition = value;
-		},Vector2.zero, new Vector2(0f,2000f), TWEENSPEED).setEase (LeanTweenType.easeInCirc).setOnComplete(()=>
+		},Vector2.zero, new Vector2(0f,2000f), TWEENDURATION).setEase (LeanTweenType.easeInCirc).setOnComplete(()=>
 		{
 			loadingScreen.SetActive(false);
 			showingLoading = false;
